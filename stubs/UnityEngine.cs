@@ -33,7 +33,6 @@ namespace UnityEngine {
 				copy.components.Add(clone);
 			}
 			copy.transform = copy.GetComponent<Transform>();
-			copy.transform.position = source.transform.position;
 			return part ? copy.components[source.components.IndexOf(part)] : copy;
 		}
 
