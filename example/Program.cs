@@ -60,10 +60,13 @@ public static class Program {
 			foreach(Component part in panel.Value){
 				Text text = part as Text;
 				Toggle toggle = part as Toggle;
+				Renderer look = part as Renderer;
 				if(text)
 					items.Add(part.gameObject.name + " \"" + text.text + "\"");
 				else if(toggle)
 					items.Add(part.gameObject.name + (toggle.isOn ? " on" : " off"));
+				else if(look)
+					items.Add("offset " + look.sharedMaterial.GetTextureOffset("_MainTex").x + ", at x " + part.transform.position.x.ToString("0.##"));
 				else if(((Button)part).interactable)
 					items.Add("[" + part.gameObject.name + "]");
 			}
@@ -164,8 +167,12 @@ public static class Program {
 		plan.maxHeight = 4;
 		plan.spawnRate = 2;
 
+		Part<Player>("player");
+
 		Moving clouds = Part<Moving>("Clouds");
-		Engine.Add<Renderer>(clouds.gameObject).sharedMaterial = new Material { name = "Clouds" };
+		Renderer look = Engine.Add<Renderer>(clouds.gameObject);
+		look.sharedMaterial = new Material { name = "Clouds" };
+		shown.Add(new KeyValuePair<GameObject, Component[]>(clouds.gameObject, new Component[] { look }));
 		clouds.scrollSpeed = 0.5f;
 		clouds.tileSizeZ = 10;
 	}

@@ -48,11 +48,7 @@ public class GamePlan : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Counters are chosen from the stored level before this method overwrites it for the
-		// mission, so they reflect the previous value.
 		print (PlayerPrefs.GetInt("level")+"\n mission "+PlayerPrefs.GetInt ("currmission"));
-		//decide what points to get
-		updatingLevelsCounters ();
 
 		// Mission values 2 to 5 map to starting levels 1, 6, 11 and 16; any other mission leaves
 		// the stored level unchanged.
@@ -65,6 +61,8 @@ public class GamePlan : MonoBehaviour {
 		} else if (PlayerPrefs.GetInt("currmission") == 5) {
 			PlayerPrefs.SetInt ("level", 16);
 		}
+		//decide what points to get
+		updatingLevelsCounters ();
 	}
 
 	public void speedUp(){
@@ -179,9 +177,7 @@ public class GamePlan : MonoBehaviour {
 			} else if (PlayerPrefs.GetInt("currmission") == 4) {
 				MissionThree();
 			} else if (PlayerPrefs.GetInt("currmission") == 5) {
-				// Mission 5 reuses MissionThree, whose level range is 11 to 15, while Start sets
-				// level 16 for that mission.
-				MissionThree();
+				MissionFour();
 			}
 		}
 	}
@@ -347,10 +343,6 @@ public class GamePlan : MonoBehaviour {
 			}
 		}
 	}
-	/// <summary>
-	/// Update never calls this method, and its inner checks test levels 6 to 10 although the outer
-	/// range is 16 to 20.
-	/// </summary>
 	void MissionFour(){
 		//is this method being called
 		if (PlayerPrefs.GetInt("level") > 15 && PlayerPrefs.GetInt("level") < 21) {
@@ -360,19 +352,19 @@ public class GamePlan : MonoBehaviour {
 			if (counter > spawnRate) {
 				
 				//spawn them within the level height
-				if (PlayerPrefs.GetInt("level") == 6) {
+				if (PlayerPrefs.GetInt("level") == 16) {
 					Instantiate (Enemies [Random.Range (0, 29)], new Vector3 (spawnerRight.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (90, 0, 0));
 					
-				} else if (PlayerPrefs.GetInt("level") == 7) {
+				} else if (PlayerPrefs.GetInt("level") == 17) {
 					int temp = Random.Range (1, 5);
 					if (temp >= 1 && temp <= 3) {
 						Instantiate (Enemies [Random.Range (0, 29)], new Vector3 (spawnerRight.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (90, 0, 0));
 					} else {
 						Instantiate (RightEnemies [Random.Range (0, 4)], new Vector3 (spawnerLeft.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (-90, 0, 180));
 					}
-				} else if (PlayerPrefs.GetInt("level") == 8 || PlayerPrefs.GetInt("level") == 9) {
+				} else if (PlayerPrefs.GetInt("level") == 18 || PlayerPrefs.GetInt("level") == 19) {
 					Instantiate (Enemies [Random.Range (0, 39)], new Vector3 (spawnerRight.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (90, 0, 0));
-				} else if (PlayerPrefs.GetInt("level") == 10) {
+				} else if (PlayerPrefs.GetInt("level") == 20) {
 					Instantiate (Enemies [Random.Range (0, 44)], new Vector3 (spawnerRight.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (90, 0, 0));
 				}if (!isPickUp) {
 					isPickUp = true;

@@ -170,10 +170,9 @@ public class UIcontroller : MonoBehaviour {
 	}
 
 	void gameOver(){
-		// The price of a life grows with each purchase: 100, then 200, 300, and so on. Coins must
-		// strictly exceed the price, so exactly 100 coins cannot buy the first life.
+		// The price of a life grows with each purchase: 100, then 200, 300, and so on.
 		value = 100*smcounter;
-		if(PlayerPrefs.GetInt("currCoins") >  value){
+		if(PlayerPrefs.GetInt("currCoins") >=  value){
 			savemetext.text = "Spend " + value + " coins for 1 life.";
 			myMenues[4].SetActive(true);
 		}
@@ -383,9 +382,8 @@ public class UIcontroller : MonoBehaviour {
             }
           	if (adState.Equals("incentivized_result_complete")){
           		Debug.Log("HeyzapAds incentivized_result_complete");
-            	// The reward goes straight into stored coins; the on-screen coin text is not
-            	// refreshed here.
             	PlayerPrefs.SetInt("currCoins",PlayerPrefs.GetInt("currCoins")+100);
+				Coins.text = PlayerPrefs.GetInt("currCoins").ToString();
 				GUIText clone = Instantiate(msgs) as GUIText;
 				clone.text = "+100 coins";
 				myMenues[5].SetActive(false);

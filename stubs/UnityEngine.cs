@@ -319,9 +319,11 @@ namespace UnityEngine {
 			Load(0);
 		}
 
-		/// <summary>Replaces the scene's objects by those that the scene's builder makes.</summary>
+		/// <summary>Unloads the scene's objects, disabling them, for those that the scene's builder makes.</summary>
 		public static void Load(int index){
 			next = -1;
+			foreach(GameObject o in objects.ToList())
+				o.SetActive(false);
 			objects.Clear();
 			routines.Clear();
 			Application.loadedLevel = index;

@@ -13,11 +13,18 @@ public abstract class Session {
 	protected Session(){
 		Console.SetOut(output);
 		PlayerPrefs.DeleteAll();
+		HZIncentivizedAd.available = true;
 	}
 
 	/// <summary>Starts the game, or starts it again, and returns what it printed.</summary>
 	protected string Start(){
 		return Run(Program.Start);
+	}
+
+	/// <summary>Starts the game and plays mission n from the level map.</summary>
+	protected string Play(int n){
+		Start();
+		return Type("click play2", "mission " + n);
 	}
 
 	/// <summary>Types the commands and returns what the game printed meanwhile.</summary>
