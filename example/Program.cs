@@ -86,10 +86,14 @@ public static class Program {
 		return Engine.Add<T>(new GameObject(name));
 	}
 
+	static GameObject Show(GameObject o, params Component[] parts){
+		shown.Add(new KeyValuePair<GameObject, Component[]>(o, parts));
+		return o;
+	}
+
 	static GameObject Panel(string name, bool active, params Component[] parts){
-		GameObject panel = new GameObject(name);
+		GameObject panel = Show(new GameObject(name), parts);
 		panel.SetActive(active);
-		shown.Add(new KeyValuePair<GameObject, Component[]>(panel, parts));
 		return panel;
 	}
 
@@ -109,7 +113,7 @@ public static class Program {
 		Engine.Add<AudioSource>(o);
 		ui.clicked = new AudioClip { name = "clicked" };
 		ui.musics = Part<AudioSource>("Music");
-		shown.Add(new KeyValuePair<GameObject, Component[]>(ui.musics.gameObject, new Component[0]));
+		Show(ui.musics.gameObject);
 		ui.loading = Panel("Loading", false);
 		Engine.Add<Share>(Part<GoogleMobileAdsImplement>("Ads").gameObject);
 		Part<GoogleAnalyticsV3>("GAv3").gameObject.tag = "GoogleAnalytics";
@@ -172,7 +176,7 @@ public static class Program {
 		Moving clouds = Part<Moving>("Clouds");
 		Renderer look = Engine.Add<Renderer>(clouds.gameObject);
 		look.sharedMaterial = new Material { name = "Clouds" };
-		shown.Add(new KeyValuePair<GameObject, Component[]>(clouds.gameObject, new Component[] { look }));
+		Show(clouds.gameObject, look);
 		clouds.scrollSpeed = 0.5f;
 		clouds.tileSizeZ = 10;
 	}

@@ -319,7 +319,10 @@ namespace UnityEngine {
 			Load(0);
 		}
 
-		/// <summary>Unloads the scene's objects, disabling them, for those that the scene's builder makes.</summary>
+		/// <summary>
+		/// Disables the scene's objects, as unloading does, and replaces them by those that the scene's
+		/// builder makes.
+		/// </summary>
 		public static void Load(int index){
 			next = -1;
 			foreach(GameObject o in objects.ToList())
