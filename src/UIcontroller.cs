@@ -59,7 +59,6 @@ public class UIcontroller : MonoBehaviour {
 		if(GameObject.FindWithTag("GoogleAnalytics")){
 			gav = GameObject.FindWithTag("GoogleAnalytics").GetComponent<GoogleAnalyticsV3>();
 			gav.StartSession();
-			gav.LogScreen("MainMenu");
 			print ("i'm here..");
 		}
 		// This runs even when no object carries the GoogleAnalytics tag, in which case gav is only
@@ -112,10 +111,13 @@ public class UIcontroller : MonoBehaviour {
 					Tsound.isOn = false;	
 			}
 			if(GameObject.Find("LevelMap")){
+				// The highest currmission is kept, as choosing an earlier mission lowers currmission.
+				if(PlayerPrefs.GetInt("currmission") > PlayerPrefs.GetInt("maxmission"))
+					PlayerPrefs.SetInt("maxmission",PlayerPrefs.GetInt("currmission"));
 				for(int i = 0 ; i < myMissions.Length ; i++){
-					// Button names must parse as integers or int.Parse throws. With currmission 4,
+					// Button names must parse as integers or int.Parse throws. With maxmission 4,
 					// buttons named 1 to 3 are enabled.
-					if(int.Parse(myMissions[i].gameObject.name) < PlayerPrefs.GetInt("currmission"))
+					if(int.Parse(myMissions[i].gameObject.name) < PlayerPrefs.GetInt("maxmission"))
 						myMissions[i].interactable = true;
 					else
 						myMissions[i].interactable = false;
@@ -348,8 +350,8 @@ public class UIcontroller : MonoBehaviour {
 		if(GameObject.Find("LevelMap")){
 			gai.HideBanner();
 			PlayerPrefs.SetString("myMission",mission.ToString());
-			// Choosing mission n unlocks buttons up to n, so replaying an earlier mission lowers
-			// the unlock level.
+			// Choosing mission n sets currmission n+1 for GamePlan; the level map keeps the highest
+			// in maxmission, so replaying an earlier mission locks no button.
 			PlayerPrefs.SetInt("currmission",mission+1);
 			loading.SetActive(true);
 			gai.ShowInterstitial();

@@ -8,7 +8,7 @@ public class MenuTests : Session {
 		string printed = Start();
 		Assert.Equal(2, PlayerPrefs.GetInt("currmission"));
 		Assert.Equal("scene 0, timeScale 1: Music | MainMenu (Mission \"Mission : \", Coins \"Coins : 0\", BestScore \"Best Score : 0\")", Last(printed).Trim());
-		Assert.Contains("Analytics session started\nAnalytics screen MainMenu", printed);
+		Assert.Contains("Analytics session started\ni'm here..\nAnalytics screen MainMenu", printed);
 		Assert.Contains("banner shown", printed);
 	}
 
@@ -42,6 +42,9 @@ public class MenuTests : Session {
 		Assert.Contains("banner hidden", printed);
 		Assert.Contains("interstitial shown", printed);
 		Assert.StartsWith("scene 1, timeScale 1: Music | GamePlay", Last(printed));
+		printed = Type("click pause", "click home", "click play2", "mission 1", "click pause", "click home", "click play2");
+		Assert.Equal(2, PlayerPrefs.GetInt("currmission"));
+		Assert.Equal("scene 0, timeScale 1: Music | LevelMap ([1], [2])", Last(printed).Trim());
 	}
 
 	[Fact]
