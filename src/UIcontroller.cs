@@ -25,7 +25,7 @@ public class UIcontroller : MonoBehaviour {
 	public int BestScore;
 	public AudioSource musics;
 	public AudioClip clicked;
-	private int value;
+	private int lifePrice;
 
 	public GameObject[] myMenues;
 	public GameObject loading;
@@ -173,9 +173,9 @@ public class UIcontroller : MonoBehaviour {
 
 	void gameOver(){
 		// The price of a life grows with each purchase: 100, then 200, 300, and so on.
-		value = 100*smcounter;
-		if(PlayerPrefs.GetInt("currCoins") >=  value){
-			savemetext.text = "Spend " + value + " coins for 1 life.";
+		lifePrice = 100*smcounter;
+		if(PlayerPrefs.GetInt("currCoins") >=  lifePrice){
+			savemetext.text = "Spend " + lifePrice + " coins for 1 life.";
 			myMenues[4].SetActive(true);
 		}
 		else{
@@ -196,8 +196,7 @@ public class UIcontroller : MonoBehaviour {
 	private void updateCoins(){
 		// Spends the price computed by the last gameOver call, so this must follow it. smcounter
 		// raises the next price.
-		int v = PlayerPrefs.GetInt("currCoins") - value;
-		PlayerPrefs.SetInt("currCoins",v);
+		PlayerPrefs.SetInt("currCoins",PlayerPrefs.GetInt("currCoins") - lifePrice);
 		Coins.text = PlayerPrefs.GetInt("currCoins").ToString();
 		smcounter = smcounter + 1;
 		GUIText clone = Instantiate(msgs) as GUIText;
