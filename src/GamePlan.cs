@@ -199,8 +199,8 @@ public class GamePlan : MonoBehaviour {
 					Instantiate(Enemies [Random.Range (0, 19)],new Vector3 (spawnerRight.transform.position.x, 0, Random.Range (minHeight, maxHeight)),Quaternion.Euler (90, 0, 0));
 				} else if (PlayerPrefs.GetInt("level") == 4 || PlayerPrefs.GetInt("level") == 5) {
 					// Draws 1 to 4, so values 1 to 3 give a 3 in 4 chance of the left-side pool.
-					int temp = Random.Range (1, 5);
-					if (temp >= 1 && temp <= 3) {
+					int roll = Random.Range (1, 5);
+					if (roll >= 1 && roll <= 3) {
 						
 						Instantiate (Enemies [Random.Range (0, 19)], new Vector3 (spawnerRight.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (90, 0, 0));
 					} else {
@@ -240,8 +240,8 @@ public class GamePlan : MonoBehaviour {
 					Instantiate (Enemies [Random.Range (0, 29)], new Vector3 (spawnerRight.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (90, 0, 0));
 
 				} else if (PlayerPrefs.GetInt("level") == 7) {
-					int temp = Random.Range (1, 5);
-					if (temp >= 1 && temp <= 3) {
+					int roll = Random.Range (1, 5);
+					if (roll >= 1 && roll <= 3) {
 						Instantiate (Enemies [Random.Range (0, 29)], new Vector3 (spawnerRight.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (90, 0, 0));
 					} else {
 						// Left-side enemies use the left spawner and a mirrored rotation so they
@@ -249,8 +249,8 @@ public class GamePlan : MonoBehaviour {
 						Instantiate (RightEnemies [Random.Range (0, 4)], new Vector3 (spawnerLeft.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (-90, 0, 180));
 					}
 				} else if (PlayerPrefs.GetInt("level") == 8 || PlayerPrefs.GetInt("level") == 9) {
-					int temp =  Random.Range (1, 5);
-					if (temp >= 1 && temp <= 3) {
+					int roll =  Random.Range (1, 5);
+					if (roll >= 1 && roll <= 3) {
 						Instantiate (Enemies [Random.Range (0, 39)], new Vector3 (spawnerRight.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (90, 0, 0));
 					} else {
 						Instantiate (RightEnemies [Random.Range (0, 4)], new Vector3 (spawnerLeft.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (-90, 0, 180));
@@ -258,13 +258,13 @@ public class GamePlan : MonoBehaviour {
 				} else if (PlayerPrefs.GetInt("level") == 10) {
 					// Draws 1 to 5; the branch for 5 or 6 can only be reached with 5, giving a 1
 					// in 5 chance.
-					int temp = Random.Range (1, 6);
-					if (temp >= 1 && temp <= 3) {
+					int roll = Random.Range (1, 6);
+					if (roll >= 1 && roll <= 3) {
 						
 						Instantiate (Enemies [Random.Range (0, 50)], new Vector3 (spawnerRight.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (90, 0, 0));
-					} else if (temp == 4) {
+					} else if (roll == 4) {
 						Instantiate (RightEnemies [Random.Range (5, 10)], new Vector3 (spawnerLeft.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (-90, 0, 180));
-					} else if (temp == 5 || temp == 6) {
+					} else if (roll == 5 || roll == 6) {
 						// Spawned with no position or rotation, so it uses the prefab's own
 						// transform; Enemies needs at least 53 entries.
 						Instantiate (Enemies [Random.Range (51, 53)]);//Instantiate the boss 
@@ -301,28 +301,28 @@ public class GamePlan : MonoBehaviour {
 					Instantiate (Enemies [Random.Range (0, 29)], new Vector3 (spawnerRight.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (90, 0, 0));
 					
 				} else if (PlayerPrefs.GetInt("level") == 12) {
-					int temp = Random.Range (1, 5);
-					if (temp >= 1 && temp <= 3) {
+					int roll = Random.Range (1, 5);
+					if (roll >= 1 && roll <= 3) {
 						Instantiate (Enemies [Random.Range (0, 29)], new Vector3 (spawnerRight.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (90, 0, 0));
 					} else {
 						Instantiate (RightEnemies [Random.Range (0, 4)], new Vector3 (spawnerLeft.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (-90, 0, 180));
 					}
 				} else if (PlayerPrefs.GetInt("level") == 13 || PlayerPrefs.GetInt("level") == 14) {
-					int temp =  Random.Range (1, 6);
-					if (temp >= 1 && temp <= 3) {
+					int roll =  Random.Range (1, 6);
+					if (roll >= 1 && roll <= 3) {
 						Instantiate (Enemies [Random.Range (29, 50)], new Vector3 (spawnerRight.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (90, 0, 0));
-					} else if (temp == 4) {
+					} else if (roll == 4) {
 						Instantiate (RightEnemies [Random.Range (5, 10)], new Vector3 (spawnerLeft.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (-90, 0, 180));
-					} else if (temp == 5 || temp == 6) {
+					} else if (roll == 5 || roll == 6) {
 						Instantiate (Enemies [Random.Range (51, 53)]);//Instantiate the boss 
 					}
 				} else if (PlayerPrefs.GetInt("level") == 15) {
-					int temp =  Random.Range (1, 6);
-					if (temp >= 1 && temp <= 3) {
+					int roll =  Random.Range (1, 6);
+					if (roll >= 1 && roll <= 3) {
 						Instantiate (Enemies [Random.Range (40, 50)], new Vector3 (spawnerRight.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (90, 0, 0));
-					} else if (temp == 4) {
+					} else if (roll == 4) {
 						Instantiate (RightEnemies [Random.Range (5, 10)], new Vector3 (spawnerLeft.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (-90, 0, 180));
-					} else if (temp == 5 || temp == 6) {
+					} else if (roll == 5 || roll == 6) {
 						Instantiate (Enemies [Random.Range (51, 53)]);//Instantiate the boss 
 					}
 				}if (!isPickUp) {
@@ -356,8 +356,8 @@ public class GamePlan : MonoBehaviour {
 					Instantiate (Enemies [Random.Range (0, 29)], new Vector3 (spawnerRight.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (90, 0, 0));
 					
 				} else if (PlayerPrefs.GetInt("level") == 17) {
-					int temp = Random.Range (1, 5);
-					if (temp >= 1 && temp <= 3) {
+					int roll = Random.Range (1, 5);
+					if (roll >= 1 && roll <= 3) {
 						Instantiate (Enemies [Random.Range (0, 29)], new Vector3 (spawnerRight.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (90, 0, 0));
 					} else {
 						Instantiate (RightEnemies [Random.Range (0, 4)], new Vector3 (spawnerLeft.transform.position.x, 0, Random.Range (minHeight, maxHeight)), Quaternion.Euler (-90, 0, 180));
